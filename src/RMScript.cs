@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using RandomMap;
+namespace RandomMap;
 
 public partial class RMScript : RandomMap
 {
