@@ -288,42 +288,46 @@ public class ObjectDef
     // that meets every constraint; where none does, nothing is placed.
     void Place(int playerID, float x, float z, float nMin, float nMax, int nCount)
     {
-        Random rng = RandomMap.Map.Rng;
         for (int n = 0; n < nCount; n++)
         {
             for (int nTry = 0; nTry < 100; nTry++)
             {
-                double dRadius = Math.Sqrt(nMin * nMin + rng.NextDouble() * (nMax * nMax - nMin * nMin));
-                double dAngle = rng.NextDouble() * 2.0 * Math.PI;
-                float px = x + (float)(dRadius * Math.Cos(dAngle));
-                float pz = z + (float)(dRadius * Math.Sin(dAngle));
+                (float px, float pz) = PointInRing(x, z, nMin, nMax);
                 if (m_Constraints.All(c => c.Allows(px, pz)))
                 {
-                    PlaceItems(playerID, px, pz, rng);
+                    PlaceItems(playerID, px, pz);
                     break;
                 }
             }
         }
     }
 
-    void PlaceItems(int playerID, float x, float z, Random rng)
+    // Each unit of an item lies within its cluster distance of (x, z).
+    void PlaceItems(int playerID, float x, float z)
     {
         foreach ((string strUnit, int nCount, float nCluster) in m_Items)
         {
             for (int n = 0; n < nCount; n++)
             {
-                double dAngle = rng.NextDouble() * 2.0 * Math.PI;
-                double dRadius = nCluster * Math.Sqrt(rng.NextDouble());
+                (float ux, float uz) = PointInRing(x, z, 0.0f, nCluster);
                 PlacedObject unit = new PlacedObject
                 {
-                    ID = RandomMap.Map.Objects.Count, DefID = mID, Unit = strUnit, Player = playerID,
-                    X = x + (float)(dRadius * Math.Cos(dAngle)), Z = z + (float)(dRadius * Math.Sin(dAngle)),
-                    Angle = mRandomAngle ? (float)(rng.NextDouble() * 360.0) : null
+                    ID = RandomMap.Map.Objects.Count, DefID = mID, Unit = strUnit, Player = playerID, X = ux, Z = uz,
+                    Angle = mRandomAngle ? (float)(RandomMap.Map.Rng.NextDouble() * 360.0) : null
                 };
                 RandomMap.Map.Objects.Add(unit);
                 m_Classes.ForEach(c => c.mUnits.Add(unit));
             }
         }
+    }
+
+    // A random point, evenly spread, whose distance from (x, z) lies between nMin and nMax.
+    static (float, float) PointInRing(float x, float z, float nMin, float nMax)
+    {
+        Random rng = RandomMap.Map.Rng;
+        double dRadius = Math.Sqrt(nMin * nMin + rng.NextDouble() * (nMax * nMax - nMin * nMin));
+        double dAngle = rng.NextDouble() * 2.0 * Math.PI;
+        return (x + (float)(dRadius * Math.Cos(dAngle)), z + (float)(dRadius * Math.Sin(dAngle)));
     }
 }
 
