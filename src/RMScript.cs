@@ -96,9 +96,7 @@ public partial class RMScript : RandomMap
         }
         if (MaintainCount > 0)
         {
-            // Uses "<=" here but "<" in the location variant, so an area camp can keep
-            // MaintainCount + 1 units while a location camp keeps MaintainCount.
-            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<=", MaintainCount);
+            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
         }
         if (!String.IsNullOrEmpty(strReqQuestVar))
         {

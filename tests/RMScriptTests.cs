@@ -161,7 +161,7 @@ public class RMScriptTests
         Trigger spawn = RandomMap.Map.Triggers[nSpawn];
         Assert.True(spawn.Active && spawn.Loop);
         Assert.Equal(new[] { "Timer", "ArmyDistanceToPoint", "PlayerUnitCount", "PlayerPopulation", "QuestVarCheck" }, spawn.Conditions.Select(c => c.Type));
-        Assert.Equal("<=", spawn.Conditions[2].Values["Op"]);
+        Assert.Equal("<", spawn.Conditions[2].Values["Op"]);
         Assert.Equal(RandomMap.GetTriggerLocationString(factory.X, factory.Z), spawn.Effects[0].Values["Location"]);
         Assert.Equal("1", spawn.Effects[1].Values["Trigger"]);
     }
