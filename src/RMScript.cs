@@ -103,7 +103,7 @@ public partial class RMScript : RandomMap
             TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
         }
 
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
         TriggerEffect_ArmyDeploy(playerID, armyID, strDeployUnit, SpawnLoc, 1, bAutoDelete);
@@ -245,7 +245,7 @@ public partial class RMScript : RandomMap
             TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
         }
 
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
         TriggerEffect_ArmyDeploy(playerID, armyID, strDeployUnit, SpawnLoc, 1, bAutoDelete);
@@ -400,9 +400,8 @@ public partial class RMScript : RandomMap
 
         // Enable tech
         CreateTrigger("CUSTOM_ENABLE_TECH", true, true);
-        // Status 2 matches m_TechStatusActive, so tech 658 is applied at once instead of being
-        // left to research.
-        TriggerEffect_SetTechStatus(m_HumanPlayerID, 658, 2);
+        // m_TechStatusActive applies tech 658 at once instead of leaving it to research.
+        TriggerEffect_SetTechStatus(m_HumanPlayerID, 658, m_TechStatusActive);
 
         // Base Pop Buff
         CreateTrigger("CUSTOM_ADD_POP", true, true);
