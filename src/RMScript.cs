@@ -21,7 +21,7 @@ public partial class RMScript : RandomMap
         float locX = 0.0f;
         float locZ = 0.0f;
         string prefix = "UtilsCA_CAMPA_";
-        string bAutoDelete = "true";
+        string strAutoDelete = "true";
 
         string SpawnLoc = null;
         int SpawnEventTrigger = -1;
@@ -56,11 +56,11 @@ public partial class RMScript : RandomMap
         RandomMap.GetUnitPosition(spawner.GetUnitPlacedOfPlayer(playerID), out locX, out locZ);
         SpawnLoc = RandomMap.GetTriggerLocationString(locX, locZ);
 
-        //create the army for units to deploy
-        int deployArmy = RandomMap.CreateArmy(playerID, (prefix + m_CurrentCampIndex + "_ARMY_SPAWN"));
+        //create the army that holds the spawner
+        int spawnerArmy = RandomMap.CreateArmy(playerID, (prefix + m_CurrentCampIndex + "_ARMY_SPAWN"));
         // The spawner goes into its own army so the spawn trigger can check that the factory is
         // still within 10 of its original spot.
-        RandomMap.AddUnitsToArmy(playerID, deployArmy, spawner.mID);
+        RandomMap.AddUnitsToArmy(playerID, spawnerArmy, spawner.mID);
 
         //trigger camp grouping
         if (!String.IsNullOrEmpty(strCampGrouping))
@@ -90,9 +90,9 @@ public partial class RMScript : RandomMap
         TriggerCondition_Timer(nSpawnInterval);
 
         //additional conditions
-        if (deployArmy > -1)
+        if (spawnerArmy > -1)
         {
-            TriggerCondition_ArmyDistanceToPoint(playerID, deployArmy, SpawnLoc, "<", 10.0f);
+            TriggerCondition_ArmyDistanceToPoint(playerID, spawnerArmy, SpawnLoc, "<", 10.0f);
         }
         if (MaintainCount > 0)
         {
@@ -106,7 +106,7 @@ public partial class RMScript : RandomMap
         TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
-        TriggerEffect_ArmyDeploy(playerID, armyID, strDeployUnit, SpawnLoc, 1, bAutoDelete);
+        TriggerEffect_ArmyDeploy(playerID, armyID, strDeployUnit, SpawnLoc, 1, strAutoDelete);
 
         //fire move event to send new units to final target position
         if (SpawnEventTrigger > -1)
@@ -143,13 +143,13 @@ public partial class RMScript : RandomMap
         float xLoc = 0.0f;
         float zLoc = 0.0f;
         string prefix = "UtilsCA_CAMPL_";
-        string bAutoDelete = "true";
+        string strAutoDelete = "true";
 
         string SpawnLoc = null;
         int SpawnLoopTrigger = -1;
         int SpawnEventTrigger = -1;
         int DeployEventTrigger = -1;
-        int deployArmy = -1;
+        int spawnerArmy = -1;
 
         int armyID = nPredefinedArmyID;
         if (armyID == -1)
@@ -184,11 +184,11 @@ public partial class RMScript : RandomMap
             RandomMap.GetUnitPosition(spawner.GetUnitPlacedOfPlayer(playerID), out xLoc, out zLoc);
             SpawnLoc = RandomMap.GetTriggerLocationString(xLoc, zLoc);
 
-            //create army for units to deploy
-            deployArmy = RandomMap.CreateArmy(playerID, (prefix + m_CurrentCampIndex + "_ARMY_SPAWN"));
-            // deployArmy stays -1 without a factory, so the distance-to-spawner condition is
+            //create the army that holds the spawner
+            spawnerArmy = RandomMap.CreateArmy(playerID, (prefix + m_CurrentCampIndex + "_ARMY_SPAWN"));
+            // spawnerArmy stays -1 without a factory, so the distance-to-spawner condition is
             // skipped and spawning depends only on the timer and the other conditions.
-            RandomMap.AddUnitsToArmy(playerID, deployArmy, spawner.mID);
+            RandomMap.AddUnitsToArmy(playerID, spawnerArmy, spawner.mID);
         }
         else
         {
@@ -232,9 +232,9 @@ public partial class RMScript : RandomMap
         TriggerCondition_Timer(nSpawnInterval);
 
         //additional conditions
-        if (deployArmy > -1)
+        if (spawnerArmy > -1)
         {
-            TriggerCondition_ArmyDistanceToPoint(playerID, deployArmy, SpawnLoc, "<", 10.0f);
+            TriggerCondition_ArmyDistanceToPoint(playerID, spawnerArmy, SpawnLoc, "<", 10.0f);
         }
         if (MaintainCount > 0)
         {
@@ -248,7 +248,7 @@ public partial class RMScript : RandomMap
         TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
-        TriggerEffect_ArmyDeploy(playerID, armyID, strDeployUnit, SpawnLoc, 1, bAutoDelete);
+        TriggerEffect_ArmyDeploy(playerID, armyID, strDeployUnit, SpawnLoc, 1, strAutoDelete);
 
         //fire move event to send new units to final target position
         if (SpawnEventTrigger > -1)
